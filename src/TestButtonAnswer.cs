@@ -1,0 +1,174 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Test button that adds progressValue to the stored correct-answer counts and sends achievement
+/// progress events as SET operations.
+/// </summary>
+public class TestButtonAnswer : UIBaseButton
+{
+    [SerializeField]
+    private int category;
+    [SerializeField]
+    private int progressValue;
+
+    /// <summary>
+    /// Achievement action ids updated by each count: one list for the overall total and one per
+    /// category.
+    /// </summary>
+    private List<string> TotalCorrectAnswersAchievementActionsIds;
+    private List<string> TotalCorrectAnswersHistoryAchievementActionsIds;
+    private List<string> TotalCorrectAnswersImageryAchievementActionsIds;
+    private List<string> TotalCorrectAnswersMusicAchievementActionsIds;
+    private List<string> TotalCorrectAnswersPhotoAchievementActionsIds;
+    private List<string> TotalCorrectAnswersCuriositiesAchievementActionsIds;
+
+    public TestButtonAnswer()
+    {
+        // Values assigned in the constructor; serialized inspector values take their place when
+        // the object is deserialized.
+        this.category = 1;
+        this.progressValue = 5;
+
+        List<string> gameActionIds;
+
+        gameActionIds = new List<string>();
+        gameActionIds.Add("1");
+        gameActionIds.Add("2");
+        gameActionIds.Add("3");
+        gameActionIds.Add("4");
+        gameActionIds.Add("5");
+        gameActionIds.Add("6");
+        gameActionIds.Add("7");
+        gameActionIds.Add("8");
+        gameActionIds.Add("9");
+        gameActionIds.Add("30");
+        this.TotalCorrectAnswersAchievementActionsIds = gameActionIds;
+
+        gameActionIds = new List<string>();
+        gameActionIds.Add("10");
+        gameActionIds.Add("15");
+        gameActionIds.Add("20");
+        gameActionIds.Add("25");
+        gameActionIds.Add("31");
+        this.TotalCorrectAnswersHistoryAchievementActionsIds = gameActionIds;
+
+        gameActionIds = new List<string>();
+        gameActionIds.Add("11");
+        gameActionIds.Add("16");
+        gameActionIds.Add("21");
+        gameActionIds.Add("26");
+        gameActionIds.Add("32");
+        this.TotalCorrectAnswersImageryAchievementActionsIds = gameActionIds;
+
+        gameActionIds = new List<string>();
+        gameActionIds.Add("12");
+        gameActionIds.Add("17");
+        gameActionIds.Add("22");
+        gameActionIds.Add("27");
+        gameActionIds.Add("33");
+        this.TotalCorrectAnswersMusicAchievementActionsIds = gameActionIds;
+
+        gameActionIds = new List<string>();
+        gameActionIds.Add("13");
+        gameActionIds.Add("18");
+        gameActionIds.Add("23");
+        gameActionIds.Add("28");
+        gameActionIds.Add("34");
+        this.TotalCorrectAnswersPhotoAchievementActionsIds = gameActionIds;
+
+        gameActionIds = new List<string>();
+        gameActionIds.Add("14");
+        gameActionIds.Add("19");
+        gameActionIds.Add("24");
+        gameActionIds.Add("29");
+        gameActionIds.Add("35");
+        this.TotalCorrectAnswersCuriositiesAchievementActionsIds = gameActionIds;
+    }
+
+
+    protected override void doPress()
+    {
+        base.doPress();
+
+        // The overall total goes to achievements as read plus progressValue, but it is never
+        // written back to PlayerPrefs.
+        int correctValueinPlayerpPrefs = PlayerPrefs.GetInt(TSettings.PP_CORRECT_ANSWERS);
+
+        correctValueinPlayerpPrefs += progressValue;
+
+        GameActionResult gameActionResult = new GameActionResult(TotalCorrectAnswersAchievementActionsIds,
+                                                                    correctValueinPlayerpPrefs,
+                                                                    GameActionOperation.SET);
+        // SET hands the achievements the absolute count, not an increment.
+        BaseQuestManager<BaseAchievementsManager, Achievement>.dispatcher.dispatch("gt_game_property_changed", gameActionResult);
+
+        int correctValueSpecificCategoryinPlayerpPrefs = 0;
+        string settingsKey = "";
+        // Category numbers 1 to 5 map to the history, imagery, music, photo and curiosities keys.
+        switch (this.category)
+        {
+            case 1: // HISTORY
+                settingsKey = TSettings.PP_CORRECT_ANSWERS_IN_HISTORY;
+                correctValueSpecificCategoryinPlayerpPrefs = PlayerPrefs.GetInt(settingsKey);
+                correctValueSpecificCategoryinPlayerpPrefs += progressValue;
+
+                GameActionResult gameActionResultHistoyCatValue = new GameActionResult(TotalCorrectAnswersHistoryAchievementActionsIds,
+                    correctValueSpecificCategoryinPlayerpPrefs,
+                    GameActionOperation.SET);
+                BaseQuestManager<BaseAchievementsManager, Achievement>.dispatcher.dispatch("gt_game_property_changed", gameActionResultHistoyCatValue);
+
+                break;
+
+            case 2: // IMAGERY
+                settingsKey = TSettings.PP_CORRECT_ANSWERS_IN_IMAGERY;
+                correctValueSpecificCategoryinPlayerpPrefs = PlayerPrefs.GetInt(settingsKey);
+                correctValueSpecificCategoryinPlayerpPrefs += progressValue;
+
+                GameActionResult gameActionResultImageryCatValue = new GameActionResult(TotalCorrectAnswersImageryAchievementActionsIds,
+                    correctValueSpecificCategoryinPlayerpPrefs,
+                    GameActionOperation.SET);
+                BaseQuestManager<BaseAchievementsManager, Achievement>.dispatcher.dispatch("gt_game_property_changed", gameActionResultImageryCatValue);
+                break;
+
+            case 3: // MUSIC
+                settingsKey = TSettings.PP_CORRECT_ANSWERS_IN_MUSIC;
+                correctValueSpecificCategoryinPlayerpPrefs = PlayerPrefs.GetInt(settingsKey);
+                correctValueSpecificCategoryinPlayerpPrefs += progressValue;
+
+                GameActionResult gameActionResultMusicCatValue = new GameActionResult(TotalCorrectAnswersMusicAchievementActionsIds,
+                    correctValueSpecificCategoryinPlayerpPrefs,
+                    GameActionOperation.SET);
+                BaseQuestManager<BaseAchievementsManager, Achievement>.dispatcher.dispatch("gt_game_property_changed", gameActionResultMusicCatValue);
+
+                break;
+
+            case 4: // PHOTO
+                settingsKey = TSettings.PP_CORRECT_ANSWERS_IN_PHOTO;
+                correctValueSpecificCategoryinPlayerpPrefs = PlayerPrefs.GetInt(settingsKey);
+                correctValueSpecificCategoryinPlayerpPrefs += progressValue;
+
+                GameActionResult gameActionResultPhotoCatValue = new GameActionResult(TotalCorrectAnswersPhotoAchievementActionsIds,
+                    correctValueSpecificCategoryinPlayerpPrefs,
+                    GameActionOperation.SET);
+                BaseQuestManager<BaseAchievementsManager, Achievement>.dispatcher.dispatch("gt_game_property_changed", gameActionResultPhotoCatValue);
+
+                break;
+
+            case 5: // CURIOSITIES
+                settingsKey = TSettings.PP_CORRECT_ANSWERS_IN_CURIOSITIES;
+                correctValueSpecificCategoryinPlayerpPrefs = PlayerPrefs.GetInt(settingsKey);
+                correctValueSpecificCategoryinPlayerpPrefs += progressValue;
+
+                GameActionResult gameActionResultCuriositiesCatValue = new GameActionResult(TotalCorrectAnswersCuriositiesAchievementActionsIds,
+                    correctValueSpecificCategoryinPlayerpPrefs,
+                    GameActionOperation.SET);
+                BaseQuestManager<BaseAchievementsManager, Achievement>.dispatcher.dispatch("gt_game_property_changed", gameActionResultCuriositiesCatValue);
+
+                break;
+        }
+        // When the category is not 1 to 5, settingsKey stays empty and 0 is written under the
+        // empty key.
+        PlayerPrefs.SetInt(settingsKey, correctValueSpecificCategoryinPlayerpPrefs);
+    }
+}
