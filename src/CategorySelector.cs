@@ -96,11 +96,11 @@ public class CategorySelector : Singleton<CategorySelector> {
 		if(currentCategory != wildcardCategory){
 			BaseSoundManager.Instance.play("bsi_000304");
 			QuestionsManager.Instance.chooseAQuestion(currentCategory);
-			UIController.Instance.Manager.openQuestionWin(true);
+			(UIController.Instance.Manager as TUIManager).openQuestionWin(true);
 		}else{
 			BaseSoundManager.Instance.play("bsi_000309");
-			GameController.Instance.Manager.upToMaxConsecutiveSuccess();
-			UIController.Instance.Manager.openSelectCategoryWin();
+			(GameController.Instance.Manager as TGameManager).upToMaxConsecutiveSuccess();
+			(UIController.Instance.Manager as TUIManager).openSelectCategoryWin();
 		}
 	}
 

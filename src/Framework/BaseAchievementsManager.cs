@@ -1,0 +1,5 @@
+/// <summary>
+/// Keeps the achievements' progress.
+/// </summary>
+public class BaseAchievementsManager : BaseQuestManager<BaseAchievementsManager, Achievement> {
+}
