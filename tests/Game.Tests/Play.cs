@@ -45,9 +45,16 @@ public static class Play {
 	/// the window the pick opens.
 	/// </summary>
 	public static void spinTo(int segment){
+		spinToAngle ((segment - 1) * 60);
+	}
+
+	/// <summary>
+	/// The same, stopping the wheel at the given angle.
+	/// </summary>
+	public static void spinToAngle(float angle){
 		Roulette roulette = UnityEngine.Object.FindObjectOfType<Roulette> ();
 		float start = roulette.transform.eulerAngles.z;
-		float turn = (((segment - 1) * 60 - start) % 360 + 360) % 360 + 360;
+		float turn = ((angle - start) % 360 + 360) % 360 + 360;
 		UnityHost.Set (roulette, "minSpeed", turn / 360);
 		UnityHost.Set (roulette, "maxSpeed", turn / 360);
 		exec ("tap");
@@ -61,6 +68,10 @@ public static class Play {
 		int correct = QuestionsManager.Instance.getIndexOfCorrectAnswer ();
 		TAnswerButton button = UnityHost.ActiveObjects ().Select (o => o.GetComponent<TAnswerButton> ()).First (b => b && (b.AnswerIndex == correct) == right);
 		exec ("click " + button.name);
+	}
+
+	public static int count(string log, string line){
+		return log.Split ('\n').Count (l => l.Trim () == line);
 	}
 
 	/// <summary>
