@@ -24,6 +24,7 @@ public static class Scenes {
 		UnityHost.RegisterScene ("game", buildGame);
 		UnityHost.RegisterScene ("menu", buildMenu);
 		UnityHost.RegisterScene (GameSection.LOAD_SCREEN.ToString (), buildMenu);
+		UnityHost.RegisterScene ("subscription", buildSubscription);
 	}
 
 	private static GameObject make(string name, Transform parent = null, bool active = true){
@@ -203,5 +204,23 @@ public static class Scenes {
 		GameObject menu = make ("MainMenu");
 		add<BMainMenuHandler> (menu, "lbScore", label ("ScoreLabel", menu.transform));
 		add<BtnOpenURL> (button ("WebButton", menu.transform, "Visita nuestra web").gameObject, "url", "https://trivia.example/");
+	}
+
+	private static void buildSubscription(){
+		make ("Gamedonia").AddComponent<Gamedonia.Backend.GamedoniaBackend> ();
+		make ("LoggerManager").AddComponent<LoggerManager> ();
+		make ("ServerManager").AddComponent<ServerManager> ();
+		GameObject ui = make ("UI");
+		ui.AddComponent<UIBaseManager> ();
+
+		Transform sw = make ("SuscriptionWin", ui.transform).transform;
+		label ("SuscriptionText", sw, "Suscríbete para saber de la nueva versión");
+		GameObject error = make ("ErrorLabel", sw, false);
+		UIBaseWindow sending = panel ("SendingPopup", ui.transform, "Enviando...").AddComponent<UIBaseWindow> ();
+		UIBaseWindow success = panel ("SuccessPopup", ui.transform, "¡Gracias por suscribirte!").AddComponent<UIBaseWindow> ();
+		SuscriptionWin win = add<SuscriptionWin> (sw.gameObject, "ipEmail", make ("EmailInput", sw).AddComponent<InputField> (),
+			"lbError", add<Text> (error, "text", "Correo no válido"), "popupSending", sending, "popupSuccess", success);
+		button ("AcceptButton", sw, "Aceptar", win.acceptSuscription);
+		button ("CancelButton", sw, "Cancelar", win.cancelSuscription);
 	}
 }

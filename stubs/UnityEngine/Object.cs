@@ -42,8 +42,11 @@ namespace UnityEngine {
 			return base.GetHashCode();
 		}
 
+		/// <summary>
+		/// Destroyed at the end of the frame, as in Unity.
+		/// </summary>
 		public static void Destroy(Object o){
-			UnityHost.destroy(o);
+			UnityHost.toDestroy.Add(o);
 		}
 
 		public static void DontDestroyOnLoad(Object o){
