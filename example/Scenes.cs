@@ -74,6 +74,18 @@ public static class Scenes {
 		make ("EventSystem").AddComponent<EventSystem> ();
 	}
 
+	/// <summary>
+	/// The achievements both scenes hold, on action ids the game sends.
+	/// </summary>
+	private static void achievements(){
+		add<BaseAchievementsManager> (make ("Achievements"), "achievements", new List<Achievement> {
+			new Achievement ("first_answer", "1", AchieveCondition.ACTIVE_IF_GREATER_OR_EQUALS, 1),
+			new Achievement ("ten_answers", "2", AchieveCondition.ACTIVE_IF_GREATER_OR_EQUALS, 10),
+			new Achievement ("history_fan", "10", AchieveCondition.ACTIVE_IF_GREATER_OR_EQUALS, 1),
+			new Achievement ("history_expert", "15", AchieveCondition.ACTIVE_IF_GREATER_OR_EQUALS, 5),
+			new Achievement ("music_fan", "12", AchieveCondition.ACTIVE_IF_BETWEEN, 1, 5) });
+	}
+
 	private static List<CatIconCompleted> completedIcons(string prefix, Transform parent){
 		List<CatIconCompleted> icons = new List<CatIconCompleted> ();
 		for (int k = 1; k <= 5; k++) {
@@ -92,6 +104,7 @@ public static class Scenes {
 		make ("SoundManager").AddComponent<BaseSoundManager> ();
 		make ("Ads").AddComponent<AdsHandler> ();
 		make ("QuestionsManager").AddComponent<QuestionsManager> ();
+		achievements ();
 
 		Transform ui = make ("UI").transform;
 		GameObject tapPanel = panel ("TapRoulettePanel", ui, "Toca la ruleta para girarla");
@@ -204,6 +217,8 @@ public static class Scenes {
 		GameObject menu = make ("MainMenu");
 		add<BMainMenuHandler> (menu, "lbScore", label ("ScoreLabel", menu.transform));
 		add<BtnOpenURL> (button ("WebButton", menu.transform, "Visita nuestra web").gameObject, "url", "https://trivia.example/");
+		achievements ();
+		add<TestButtonAnswer> (button ("TestAnswerButton", menu.transform, "Probar logros").gameObject, "category", 1, "progressValue", 5);
 	}
 
 	private static void buildSubscription(){

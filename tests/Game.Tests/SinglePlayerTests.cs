@@ -15,10 +15,9 @@ public class SinglePlayerTests {
 		Assert.NotNull (obj ("TapRoulettePanel"));
 		Roulette roulette = Object.FindObjectOfType<Roulette> ();
 		string log = output (() => {
-			exec ("tap");
+			spinTo (2);
 			Assert.Null (obj ("TapRoulettePanel"));
-			Assert.NotEqual (0, roulette.transform.eulerAngles.z);
-			UnityHost.Run (2.5f);
+			Assert.Equal (60, roulette.transform.eulerAngles.z, 2);
 			exec ("tap");
 		});
 		Assert.Equal (1, count (log, "Sound: bsi_000302"));
