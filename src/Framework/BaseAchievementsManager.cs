@@ -21,7 +21,7 @@ public class BaseAchievementsManager : BaseQuestManager<BaseAchievementsManager,
 		dispatcher.removeEventListener (GAME_PROPERTY_CHANGED, OnGamePropertyChanged);
 	}
 
-	public bool isUnlocked(Achievement achievement){
+	private bool isUnlocked(Achievement achievement){
 		return PlayerPrefs.GetInt (PP_ACHIEVEMENT_UNLOCKED + achievement.Id) == 1;
 	}
 

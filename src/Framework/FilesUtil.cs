@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// Reads the Resources text files.
+/// </summary>
 public static class FilesUtil {
 
 	/// <summary>

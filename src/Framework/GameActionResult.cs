@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 
+/// <summary>
+/// How a value changes the progress; SET makes it the progress.
+/// </summary>
 public enum GameActionOperation {
 	SET
 }
@@ -11,11 +14,9 @@ public class GameActionResult {
 
 	public List<string> ActionIds { get; private set; }
 	public int Value { get; private set; }
-	public GameActionOperation Operation { get; private set; }
 
 	public GameActionResult(List<string> actionIds, int value, GameActionOperation operation){
 		ActionIds = actionIds;
 		Value = value;
-		Operation = operation;
 	}
 }

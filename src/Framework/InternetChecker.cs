@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// Whether the device has a network.
+/// </summary>
 public class InternetChecker : Singleton<InternetChecker> {
 
 	public bool IsconnectedToInternet {

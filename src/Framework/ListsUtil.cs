@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 
+/// <summary>
+/// List helpers.
+/// </summary>
 public static class ListsUtil {
 
 	/// <summary>

@@ -1,5 +1,8 @@
 using UnityEngine.SceneManagement;
 
+/// <summary>
+/// The game's sections, each a scene of the same name.
+/// </summary>
 public enum GameSection {
 	LOAD_SCREEN
 }
