@@ -394,7 +394,7 @@ public class TGameManager : BaseGameManager {
 	}
 
 	/// <summary>
-	/// Most categories wins, and ties go to score. -1 means no single winner.
+	/// Most categories wins, and ties go to score among the tied players. -1 means no single winner.
 	/// </summary>
 	private int getPlayerWin(){
 
@@ -414,15 +414,18 @@ public class TGameManager : BaseGameManager {
 				
 			} else if(completedCats == winRef){
 				playerWinFlag = -1;
-				break;
 			}
 		}
 		
-		// If tie by categories, by score
+		// If tie by categories, by score among the players tied on the most categories
 		if(playerWinFlag == -1){
+			int mostCats = winRef;
 			winRef = int.MinValue;
 			for (int i = 0; i < playersScores.Count; i++) {
 				
+				if (playersCategoriesCompleted[i].Count < mostCats) {
+					continue;
+				}
 				int score = playersScores[i];
 				if (score > winRef) {
 					winRef = score;
@@ -430,7 +433,6 @@ public class TGameManager : BaseGameManager {
 					
 				} else if(score == winRef){
 					playerWinFlag = -1;
-					break;
 				}
 				
 			}

@@ -91,11 +91,13 @@ public class TestButtonAnswer : UIBaseButton
     {
         base.doPress();
 
-        // The overall total goes to achievements as read plus progressValue, but it is never
-        // written back to PlayerPrefs.
-        int correctValueinPlayerpPrefs = PlayerPrefs.GetInt(TSettings.PP_CORRECT_ANSWERS);
+        // The overall total is kept as text, as the game and the menu keep it: it goes to
+        // achievements as read plus progressValue, and is written back to PlayerPrefs.
+        int correctValueinPlayerpPrefs = 0;
+        int.TryParse(PlayerPrefs.GetString(TSettings.PP_CORRECT_ANSWERS), out correctValueinPlayerpPrefs);
 
         correctValueinPlayerpPrefs += progressValue;
+        PlayerPrefs.SetString(TSettings.PP_CORRECT_ANSWERS, correctValueinPlayerpPrefs.ToString());
 
         GameActionResult gameActionResult = new GameActionResult(TotalCorrectAnswersAchievementActionsIds,
                                                                     correctValueinPlayerpPrefs,

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -129,6 +130,26 @@ public class OneVsOneTests {
 		wrongAnswer ();
 		Assert.Equal (0, game.PlayerWin);
 		Assert.NotNull (obj ("ResultWin"));
+	}
+
+	/// <summary>
+	/// A game set up with more players, ended with the given categories and points per player.
+	/// </summary>
+	private static int winnerOf(int[] categories, int[] points){
+		start ("game", "local");
+		UnityHost.Set (game, "totalPlayersPlaying", categories.Length);
+		UnityHost.Set (game, "playersCategoriesCompleted", categories.Select (n => Enumerable.Range (1, n).ToList ()).ToList ());
+		UnityHost.Set (game, "playersScores", points.ToList ());
+		game.finishGame ();
+		return game.PlayerWin;
+	}
+
+	[Fact]
+	public void withMorePlayersTheCategoryLeaderWinsAndOnlyTiedLeadersComparePoints(){
+		Assert.Equal (2, winnerOf (new[] { 2, 2, 3 }, new[] { 5, 0, 1 }));
+		Assert.Equal (1, winnerOf (new[] { 2, 2, 1 }, new[] { 1, 2, 9 }));
+		Assert.Equal (2, winnerOf (new[] { 1, 1, 1 }, new[] { 3, 3, 5 }));
+		Assert.Equal (-1, winnerOf (new[] { 3, 1, 3 }, new[] { 2, 9, 2 }));
 	}
 
 	[Fact]
