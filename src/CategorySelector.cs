@@ -29,16 +29,16 @@ public class CategorySelector : Singleton<CategorySelector> {
 	#region events forwarding
 	public virtual void Awake(){}
 	public virtual void OnEnable(){
-		Roulette.dispatcher.addEventListener("gt_roulette_stopped", OnRouletteStopped);
-		Roulette.dispatcher.addEventListener("gt_roulette_started", OnRouletteStarted);
+		Roulette.dispatcher.addEventListener(Roulette.ROULETTE_STOPPED, OnRouletteStopped);
+		Roulette.dispatcher.addEventListener(Roulette.ROULETTE_STARTED, OnRouletteStarted);
 	}
 	public virtual void OnDisable(){
-		Roulette.dispatcher.removeEventListener("gt_roulette_stopped", OnRouletteStopped);
-		Roulette.dispatcher.removeEventListener("gt_roulette_started", OnRouletteStarted);
+		Roulette.dispatcher.removeEventListener(Roulette.ROULETTE_STOPPED, OnRouletteStopped);
+		Roulette.dispatcher.removeEventListener(Roulette.ROULETTE_STARTED, OnRouletteStarted);
 	}
 	public virtual void OnDestroy(){
-		Roulette.dispatcher.removeEventListener("gt_roulette_stopped", OnRouletteStopped);
-		Roulette.dispatcher.removeEventListener("gt_roulette_started", OnRouletteStarted);
+		Roulette.dispatcher.removeEventListener(Roulette.ROULETTE_STOPPED, OnRouletteStopped);
+		Roulette.dispatcher.removeEventListener(Roulette.ROULETTE_STARTED, OnRouletteStarted);
 	}
 	#endregion events forwarding
 
@@ -48,7 +48,7 @@ public class CategorySelector : Singleton<CategorySelector> {
 		RouletePart rp = other.GetComponent<RouletePart>();
 		if(rp != null)
 		{
-			BaseSoundManager.Instance.play("bsi_000303");
+			BaseSoundManager.Instance.play(TSoundsIds.ROULETTE_COLLIDES_SEL);
 		}
 	}
 	
@@ -94,11 +94,11 @@ public class CategorySelector : Singleton<CategorySelector> {
 		animateCategorySelectedIcon();
 		
 		if(currentCategory != wildcardCategory){
-			BaseSoundManager.Instance.play("bsi_000304");
+			BaseSoundManager.Instance.play(TSoundsIds.CATEGORY_SELECTED);
 			QuestionsManager.Instance.chooseAQuestion(currentCategory);
 			(UIController.Instance.Manager as TUIManager).openQuestionWin(true);
 		}else{
-			BaseSoundManager.Instance.play("bsi_000309");
+			BaseSoundManager.Instance.play(TSoundsIds.WILDCARD_SELECTED);
 			(GameController.Instance.Manager as TGameManager).upToMaxConsecutiveSuccess();
 			(UIController.Instance.Manager as TUIManager).openSelectCategoryWin();
 		}

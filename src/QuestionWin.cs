@@ -188,7 +188,7 @@ public class QuestionWin : UIBaseWindow {
             showCorrectAnswer();
 
             // Playing sound and showing TIMEOUT UI.
-            Singleton<BaseSoundManager>.Instance.play("bsi_000306");
+            Singleton<BaseSoundManager>.Instance.play(TSoundsIds.QUESTION_TIMEOUT);
             if (pnlTimeout) {
                 pnlTimeout.gameObject.SetActive(true);
             }

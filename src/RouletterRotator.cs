@@ -69,7 +69,7 @@ public class RouletterRotator : MonoBehaviour {
 
 			// Locked before spinning so repeated taps can't start overlapping spin coroutines.
 			canRotate = false;
-			BaseSoundManager.Instance.play("bsi_000302");
+			BaseSoundManager.Instance.play(TSoundsIds.ROULETTE_STARTS);
 			roulette.rotateRoulette();
 		}
 	}

@@ -292,7 +292,7 @@ public class TGameManager : BaseGameManager {
 			
 			manageScores ();
 			
-			PlayerPrefs.SetString("pp_correct_answers", res.ToString ());
+			PlayerPrefs.SetString(TSettings.PP_CORRECT_ANSWERS, res.ToString ());
 		}
 
 		saveProgress (category);
@@ -326,7 +326,7 @@ public class TGameManager : BaseGameManager {
 		bool gameOver = playersCategoriesCompleted [playerTurn].Count >= totalCategories;
 
 		if (gameOver) {
-			BaseSoundManager.Instance.play ("bsi_000307");
+			BaseSoundManager.Instance.play (TSoundsIds.PLAYER_WINS);
 			// IsGameOver is false here and true on the round-limit path in questionFailed.
 			IsGameOver = false;
 			finishGame ();
@@ -354,10 +354,10 @@ public class TGameManager : BaseGameManager {
 		
 		QuestionsManager.Instance.saveProgress (false);
 
-		int wrongAnswers = PlayerPrefs.GetInt ("pp_failed_answers");
+		int wrongAnswers = PlayerPrefs.GetInt (TSettings.PP_FAILED_ANSWERS);
 		wrongAnswers += 1;
 		
-		PlayerPrefs.SetInt ("pp_failed_answers", wrongAnswers);
+		PlayerPrefs.SetInt (TSettings.PP_FAILED_ANSWERS, wrongAnswers);
 		
 		saveProgress (category, true);
 		
@@ -376,9 +376,9 @@ public class TGameManager : BaseGameManager {
 			// Solo games and local ties play one sound; a local game with a clear winner plays
 			// another.
 			if(!IsLocalMultiplayerGame || (IsLocalMultiplayerGame && playerWin < 0)){
-				BaseSoundManager.Instance.play("bsi_000308");
+				BaseSoundManager.Instance.play(TSoundsIds.PLAYER_LOSES);
 			}else if (IsLocalMultiplayerGame && playerWin >= 0){
-				BaseSoundManager.Instance.play ("bsi_000307");
+				BaseSoundManager.Instance.play (TSoundsIds.PLAYER_WINS);
 			}
 			
 			IsGameOver = true;
@@ -456,7 +456,7 @@ public class TGameManager : BaseGameManager {
 			
 			case 1:
 				
-				key = fail ? "pp_failed_answers_in_history" : "pp_correct_answers_in_history";
+				key = fail ? TSettings.PP_FAILED_ANSWERS_IN_HISTORY : TSettings.PP_CORRECT_ANSWERS_IN_HISTORY;
 				val = PlayerPrefs.GetInt(key);
 				val++;
 				
@@ -473,7 +473,7 @@ public class TGameManager : BaseGameManager {
 			
 			case 2:
 				
-				key = fail ? "pp_failed_answers_in_imagery" : "pp_correct_answers_in_imagery";
+				key = fail ? TSettings.PP_FAILED_ANSWERS_IN_IMAGERY : TSettings.PP_CORRECT_ANSWERS_IN_IMAGERY;
 				val = PlayerPrefs.GetInt(key);
 				val++;
 				
@@ -488,7 +488,7 @@ public class TGameManager : BaseGameManager {
 			
 			case 3:
 				
-				key = fail ? "pp_failed_answers_in_music" : "pp_correct_answers_in_music";
+				key = fail ? TSettings.PP_FAILED_ANSWERS_IN_MUSIC : TSettings.PP_CORRECT_ANSWERS_IN_MUSIC;
 				val = PlayerPrefs.GetInt(key);
 				val++;
 				
@@ -503,7 +503,7 @@ public class TGameManager : BaseGameManager {
 			
 			case 4:
 				
-				key = fail ? "pp_failed_answers_in_photo" : "pp_correct_answers_in_photo";
+				key = fail ? TSettings.PP_FAILED_ANSWERS_IN_PHOTO : TSettings.PP_CORRECT_ANSWERS_IN_PHOTO;
 				val = PlayerPrefs.GetInt(key);
 				val++;
 				
@@ -518,7 +518,7 @@ public class TGameManager : BaseGameManager {
 			
 			case 5:
 				
-				key = fail ? "pp_failed_answers_in_curiosities" : "pp_correct_answers_in_curiosities";
+				key = fail ? TSettings.PP_FAILED_ANSWERS_IN_CURIOSITIES : TSettings.PP_CORRECT_ANSWERS_IN_CURIOSITIES;
 				val = PlayerPrefs.GetInt(key);
 				val++;
 				
