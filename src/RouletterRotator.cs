@@ -78,8 +78,8 @@ public class RouletterRotator : MonoBehaviour {
 
 		// The event data is the game-over flag. A correct answer unlocks the wheel only if the
 		// game goes on and it isn't an online game.
-		bool mustChangeCategoryQuestion = (bool)e.data;
-		bool mustContinueInThisCategory = !mustChangeCategoryQuestion && !GameController.Instance.Manager.IsOnlineMultiplayerGame;
+		bool gameOver = (bool)e.data;
+		bool mustContinueInThisCategory = !gameOver && !GameController.Instance.Manager.IsOnlineMultiplayerGame;
 
 		if(mustContinueInThisCategory){
 			nowCanRotate ();

@@ -13,8 +13,8 @@ public class TSettings : GameSettings
     public const string PP_SHOWN_PNL_TAP_ROULETTE = "pp_swon_pnl_tap_roulette";
 
     /// <summary>
-    /// BMainMenuHandler reads and writes this key as a string, while TestButtonAnswer reads it with
-    /// GetInt, so the two sides do not share one stored type.
+    /// Kept as text: TGameManager writes it, and BMainMenuHandler and TestButtonAnswer read and write
+    /// it, with GetString and SetString.
     /// </summary>
     public const string PP_CORRECT_ANSWERS = "pp_correct_answers";
     public const string PP_FAILED_ANSWERS = "pp_failed_answers";

@@ -51,10 +51,10 @@ public class TUIManager : UIBaseManager
         {
             int pnlShown = PlayerPrefs.GetInt(TSettings.PP_SHOWN_PNL_TAP_ROULETTE);
 
-            // 0 means not yet dismissed, so the flag named hide actually makes the panel visible.
-            bool hide = (pnlShown == 0);
+            // 0 means not yet dismissed, so the panel is shown.
+            bool show = (pnlShown == 0);
 
-            pnlTapRouletteTuto.gameObject.SetActive(hide);
+            pnlTapRouletteTuto.gameObject.SetActive(show);
         }
 
         // Local 1v1 first opens the name-entry window and then the info window; online games only
