@@ -170,9 +170,7 @@ public class QuestionWin : UIBaseWindow {
         if (sliderTimer && sliderText) {
             // This is the fraction of time left. For example, 12.5 s left of 30 gives about 0.417.
             // On the last frame it can dip just below 0.
-            var result = (currentTime * 1.0f) / maxTime;
-
-            sliderTimer.value = result;
+            sliderTimer.value = currentTime / maxTime;
             // The cast truncates, so 0.7 s left shows "0" and the number changes once per whole
             // second.
             sliderText.text = ((int)currentTime).ToString();

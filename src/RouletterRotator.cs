@@ -41,11 +41,10 @@ public class RouletterRotator : MonoBehaviour {
 			return;
 		}
 
-		bool touching = false;
 		bool touchingRoulete = false;
 
 		// A spin starts only when the first touch lifts, not when it begins.
-		touching = Input.touchCount > 0 && Input.GetTouch (0).phase.Equals(TouchPhase.Ended);
+		bool touching = Input.touchCount > 0 && Input.GetTouch (0).phase.Equals(TouchPhase.Ended);
 
 		if (touching) {
 

@@ -369,7 +369,7 @@ public class TGameManager : BaseGameManager {
 		(UIController.Instance.Manager as TUIManager).changeRound ();
 
 		bool gameFinished = currentRound > totalRounds;
-		if (currentRound > totalRounds){
+		if (gameFinished){
 
 			playerWin = getPlayerWin ();
 			

@@ -30,60 +30,12 @@ public class TestButtonAnswer : UIBaseButton
         this.category = 1;
         this.progressValue = 5;
 
-        List<string> gameActionIds;
-
-        gameActionIds = new List<string>();
-        gameActionIds.Add("1");
-        gameActionIds.Add("2");
-        gameActionIds.Add("3");
-        gameActionIds.Add("4");
-        gameActionIds.Add("5");
-        gameActionIds.Add("6");
-        gameActionIds.Add("7");
-        gameActionIds.Add("8");
-        gameActionIds.Add("9");
-        gameActionIds.Add("30");
-        this.TotalCorrectAnswersAchievementActionsIds = gameActionIds;
-
-        gameActionIds = new List<string>();
-        gameActionIds.Add("10");
-        gameActionIds.Add("15");
-        gameActionIds.Add("20");
-        gameActionIds.Add("25");
-        gameActionIds.Add("31");
-        this.TotalCorrectAnswersHistoryAchievementActionsIds = gameActionIds;
-
-        gameActionIds = new List<string>();
-        gameActionIds.Add("11");
-        gameActionIds.Add("16");
-        gameActionIds.Add("21");
-        gameActionIds.Add("26");
-        gameActionIds.Add("32");
-        this.TotalCorrectAnswersImageryAchievementActionsIds = gameActionIds;
-
-        gameActionIds = new List<string>();
-        gameActionIds.Add("12");
-        gameActionIds.Add("17");
-        gameActionIds.Add("22");
-        gameActionIds.Add("27");
-        gameActionIds.Add("33");
-        this.TotalCorrectAnswersMusicAchievementActionsIds = gameActionIds;
-
-        gameActionIds = new List<string>();
-        gameActionIds.Add("13");
-        gameActionIds.Add("18");
-        gameActionIds.Add("23");
-        gameActionIds.Add("28");
-        gameActionIds.Add("34");
-        this.TotalCorrectAnswersPhotoAchievementActionsIds = gameActionIds;
-
-        gameActionIds = new List<string>();
-        gameActionIds.Add("14");
-        gameActionIds.Add("19");
-        gameActionIds.Add("24");
-        gameActionIds.Add("29");
-        gameActionIds.Add("35");
-        this.TotalCorrectAnswersCuriositiesAchievementActionsIds = gameActionIds;
+        this.TotalCorrectAnswersAchievementActionsIds = new List<string>() { "1", "2", "3", "4", "5", "6", "7", "8", "9", "30" };
+        this.TotalCorrectAnswersHistoryAchievementActionsIds = new List<string>() { "10", "15", "20", "25", "31" };
+        this.TotalCorrectAnswersImageryAchievementActionsIds = new List<string>() { "11", "16", "21", "26", "32" };
+        this.TotalCorrectAnswersMusicAchievementActionsIds = new List<string>() { "12", "17", "22", "27", "33" };
+        this.TotalCorrectAnswersPhotoAchievementActionsIds = new List<string>() { "13", "18", "23", "28", "34" };
+        this.TotalCorrectAnswersCuriositiesAchievementActionsIds = new List<string>() { "14", "19", "24", "29", "35" };
     }
 
 
